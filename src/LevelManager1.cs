@@ -11,10 +11,9 @@ public class LevelManager1 : MonoBehaviour
     private static bool isTutor = true;
     public int countbuttons;
     [SerializeField] private GameObject paper;
-    private bool isSet;
     private Player player;
     private GameManager gm;
-    public bool IsTutor
+    public static bool IsTutor
     {
         get
         {
@@ -25,7 +24,7 @@ public class LevelManager1 : MonoBehaviour
             isTutor = value;
         }
     }
-    public string ButtonsOrder
+    public static string ButtonsOrder
     {
         get
         {
@@ -36,7 +35,7 @@ public class LevelManager1 : MonoBehaviour
             buttonsOrder = value;
         }
     }
-    public string RightOrder
+    public static string RightOrder
     {
         get
         {
@@ -65,11 +64,9 @@ public class LevelManager1 : MonoBehaviour
         // After the tutorial the level shows the paper and slows the player from 13 to 6.
         if (isTutor == false)
         {
-            // isSet is an instance field, so it is false on every load and SetRightOrder appends
-            // again on each load.
-            if(isSet == false)
+            // The order is set once a run; BackToMenu empties it for the next run.
+            if(rightOrder == "")
             {
-                isSet = true;
                 SetRightOrder();
             }
             paper.SetActive(true);

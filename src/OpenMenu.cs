@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 /// Pause menu opened with Escape; it locks movement while shown and resets the run when going back
 /// to the main menu.
 /// </summary>
-public class Openmenu : MonoBehaviour
+public class OpenMenu : MonoBehaviour
 {
     [SerializeField] private Canvas canvasMenu;
     private bool isClicked;
@@ -47,14 +47,13 @@ public class Openmenu : MonoBehaviour
     /// </summary>
     public void BackToMenu()
     {
-        lv1 = FindObjectOfType<LevelManager1>();
         gm = FindObjectOfType<GameManager>();
         gm.SceneIndex = 1;
         gm.Restarts = 0;
         gm.isBlack = false;
-        lv1.IsTutor = true;
-        lv1.ButtonsOrder = "";
-        lv1.RightOrder = "";
+        LevelManager1.IsTutor = true;
+        LevelManager1.ButtonsOrder = "";
+        LevelManager1.RightOrder = "";
         // Disables the input actions before the scene is unloaded.
         Player.instance.GetPlayerIA().Disable();
         SceneManager.LoadScene(0);
