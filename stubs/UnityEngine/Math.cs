@@ -23,7 +23,7 @@ namespace UnityEngine
 
         public override string ToString()
         {
-            return string.Format(CultureInfo.InvariantCulture, "{0:0.##},{1:0.##}", x, y);
+            return string.Format(CultureInfo.InvariantCulture, "{0:0.##},{1:0.##}", Math.Round(x, 2) + 0.0, Math.Round(y, 2) + 0.0);
         }
     }
 
