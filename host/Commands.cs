@@ -86,9 +86,9 @@ public static class Commands
             }
             Engine.Frame();
         }
-        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is KeyNotFoundException)
+        catch (Exception e)
         {
-            Engine.log($"can't do \"{line}\": {e.Message}");
+            Engine.log($"can't do \"{line}\": {e.GetType().Name}: {e.Message}");
         }
     }
 
