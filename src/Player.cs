@@ -41,6 +41,11 @@ public class Player : MonoBehaviour
         playerIA.Enable();
         gm = FindObjectOfType<GameManager>();
     }
+    void OnDestroy()
+    {
+        // A reload makes a new Player with its own actions, so this one's are released.
+        playerIA.Disable();
+    }
     void Start()
     {
         // From five restarts on, the player is shown old.
