@@ -30,7 +30,7 @@ public class OpenMenu : MonoBehaviour
             {
                 isClicked = false;
                 canvasMenu.enabled = false;
-                Player.instance.GetPlayerIA().Player.Move.Enable(); ;
+                Player.instance.GetPlayerIA().Player.Move.Enable();
 
             }
         }
