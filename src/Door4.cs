@@ -29,16 +29,13 @@ public class Door4 : MonoBehaviour
             isOpened = value;
             if (isOpened == true)
             {
-                if (isOpened == true)
+                if (gm.IsBlack == true)
                 {
-                    if (gm.IsBlack == true)
-                    {
-                        sp.sprite = bw2;
-                    }
-                    else
-                    {
-                        sp.sprite = sprite2;
-                    }
+                    sp.sprite = bw2;
+                }
+                else
+                {
+                    sp.sprite = sprite2;
                 }
             }
         }
