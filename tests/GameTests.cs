@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test for each job of ../shared/DESIGN.md, then the rules they rest on; each plays the host's
+/// One test for each of the game's jobs, then the rules they rest on; each plays the host's
 /// scenes through its commands, or calls what a scene's script would call.
 /// </summary>
 public class GameTests
